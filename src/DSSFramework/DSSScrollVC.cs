@@ -1,0 +1,14 @@
+using Foundation;
+using ObjCRuntime;
+using UIKit;
+
+namespace DSSFramework {
+	// @interface DSSScrollVC : DSSBaseVC
+	[BaseType (typeof(DSSBaseVC), Name = "_TtC12DSSFramework11DSSScrollVC")]
+	interface DSSScrollVC {
+		// -(instancetype _Nullable)initWithCoder:(NSCoder * _Nonnull)coder __attribute__((objc_designated_initializer));
+		[Export ("initWithCoder:")]
+		[DesignatedInitializer]
+		NativeHandle Constructor (NSCoder coder);
+	}
+}
