@@ -1,0 +1,103 @@
+/* Stands in for libobjc's message send on Linux (x86-64 and arm64): objc_msgSend and objc_msgSendSuper
+ * save the argument registers, ask the managed stand-in (objc_lookup) for the method of
+ * (receiver, selector, super?), restore them and jump to it, so every argument reaches the method untouched.
+ * objc_msgSendSuper's receiver is an objc_super pair; the method gets the object from its first field. */
+void *(*objc_lookup) (void *receiver, void *selector, long super);
+
+__attribute__ ((visibility ("hidden"))) void *objc_find (void *receiver, void *selector, long super)
+{
+	return objc_lookup (receiver, selector, super);
+}
+
+#if defined (__x86_64__)
+__asm__ (
+	".text\n"
+	".macro send name, super\n"
+	".globl \\name\n"
+	".type \\name, @function\n"
+	"\\name:\n"
+	"push %rbp\n"
+	"mov %rsp, %rbp\n"
+	"sub $192, %rsp\n"
+	"mov %rdi, 0(%rsp)\n"
+	"mov %rsi, 8(%rsp)\n"
+	"mov %rdx, 16(%rsp)\n"
+	"mov %rcx, 24(%rsp)\n"
+	"mov %r8, 32(%rsp)\n"
+	"mov %r9, 40(%rsp)\n"
+	"mov %rax, 48(%rsp)\n"
+	"movdqu %xmm0, 64(%rsp)\n"
+	"movdqu %xmm1, 80(%rsp)\n"
+	"movdqu %xmm2, 96(%rsp)\n"
+	"movdqu %xmm3, 112(%rsp)\n"
+	"movdqu %xmm4, 128(%rsp)\n"
+	"movdqu %xmm5, 144(%rsp)\n"
+	"movdqu %xmm6, 160(%rsp)\n"
+	"movdqu %xmm7, 176(%rsp)\n"
+	"mov $\\super, %edx\n"
+	"call objc_find\n"
+	"mov %rax, %r11\n"
+	"mov 0(%rsp), %rdi\n"
+	"mov 8(%rsp), %rsi\n"
+	"mov 16(%rsp), %rdx\n"
+	"mov 24(%rsp), %rcx\n"
+	"mov 32(%rsp), %r8\n"
+	"mov 40(%rsp), %r9\n"
+	"mov 48(%rsp), %rax\n"
+	"movdqu 64(%rsp), %xmm0\n"
+	"movdqu 80(%rsp), %xmm1\n"
+	"movdqu 96(%rsp), %xmm2\n"
+	"movdqu 112(%rsp), %xmm3\n"
+	"movdqu 128(%rsp), %xmm4\n"
+	"movdqu 144(%rsp), %xmm5\n"
+	"movdqu 160(%rsp), %xmm6\n"
+	"movdqu 176(%rsp), %xmm7\n"
+	"leave\n"
+	".if \\super\n"
+	"mov (%rdi), %rdi\n"
+	".endif\n"
+	"jmp *%r11\n"
+	".endm\n"
+	"send objc_msgSend, 0\n"
+	"send objc_msgSendSuper, 1\n");
+#elif defined (__aarch64__)
+__asm__ (
+	".text\n"
+	".macro send name, super\n"
+	".globl \\name\n"
+	".type \\name, %function\n"
+	"\\name:\n"
+	"stp x29, x30, [sp, #-224]!\n"
+	"mov x29, sp\n"
+	"stp x0, x1, [sp, #16]\n"
+	"stp x2, x3, [sp, #32]\n"
+	"stp x4, x5, [sp, #48]\n"
+	"stp x6, x7, [sp, #64]\n"
+	"str x8, [sp, #80]\n"
+	"stp q0, q1, [sp, #96]\n"
+	"stp q2, q3, [sp, #128]\n"
+	"stp q4, q5, [sp, #160]\n"
+	"stp q6, q7, [sp, #192]\n"
+	"mov x2, #\\super\n"
+	"bl objc_find\n"
+	"mov x16, x0\n"
+	"ldp x0, x1, [sp, #16]\n"
+	"ldp x2, x3, [sp, #32]\n"
+	"ldp x4, x5, [sp, #48]\n"
+	"ldp x6, x7, [sp, #64]\n"
+	"ldr x8, [sp, #80]\n"
+	"ldp q0, q1, [sp, #96]\n"
+	"ldp q2, q3, [sp, #128]\n"
+	"ldp q4, q5, [sp, #160]\n"
+	"ldp q6, q7, [sp, #192]\n"
+	"ldp x29, x30, [sp], #224\n"
+	".if \\super\n"
+	"ldr x0, [x0]\n"
+	".endif\n"
+	"br x16\n"
+	".endm\n"
+	"send objc_msgSend, 0\n"
+	"send objc_msgSendSuper, 1\n");
+#else
+#error "objc.c stands in for objc_msgSend on x86-64 and arm64 only"
+#endif
