@@ -234,7 +234,7 @@ namespace ObjCRuntime {
 				((delegate* unmanaged<IntPtr, IntPtr, IntPtr, byte, IntPtr, void>) send) (navigationDelegate, Selector.GetHandle (message), controller, 1, block);
 			}
 			if (navigationDelegate != IntPtr.Zero) {
-				var controller = New (classes.Keys.Single (name => name.EndsWith ("DSSNavigationController")));
+				var controller = New ("_TtC12DSSFramework23DSSNavigationController");
 				if (!innerLoading)
 					Send ("needShowLoading");
 				SendController ("needShowWithNavigationController:animated:completion:", controller);
