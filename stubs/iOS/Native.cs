@@ -144,10 +144,10 @@ namespace ObjCRuntime {
 		}
 
 		[UnmanagedCallersOnly, Implements ("preferredStatusBarStyle")]
-		static nint PreferredStatusBarStyle (IntPtr self, IntPtr selector) => (nint) (long) UIStatusBarStyle.Default;
+		static nint PreferredStatusBarStyle (IntPtr self, IntPtr selector) => (nint) UIStatusBarStyle.Default;
 
 		[UnmanagedCallersOnly, Implements ("supportedInterfaceOrientations")]
-		static nuint SupportedInterfaceOrientations (IntPtr self, IntPtr selector) => (nuint) (ulong) UIInterfaceOrientationMask.AllButUpsideDown;
+		static nuint SupportedInterfaceOrientations (IntPtr self, IntPtr selector) => (nuint) UIInterfaceOrientationMask.AllButUpsideDown;
 
 		[UnmanagedCallersOnly, Implements ("pushViewController:animated:")]
 		static void Push (IntPtr self, IntPtr selector, IntPtr controller, byte animated) => Get (self).Stack.Add (controller);
